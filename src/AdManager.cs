@@ -71,6 +71,15 @@ public class AdManager
 	#region AdMob
 	public static void RequestAdmobBanner()
 	{
+		bannerView = new BannerView(AdMob_BannerAd, AdSize.Banner, AdPosition.Bottom);
+		AdManager handler = new AdManager();
+		bannerView.AdLoaded += handler.HandleAdLoaded;
+		bannerView.AdFailedToLoad += handler.HandleAdFailedToLoad;
+		bannerView.AdOpened += handler.HandleAdOpened;
+		bannerView.AdClosing += handler.HandleAdClosing;
+		bannerView.AdClosed += handler.HandleAdClosed;
+		bannerView.AdLeftApplication += handler.HandleAdLeftApplication;
+		bannerView.LoadAd(new AdRequest.Builder().Build());
 	}
 
 	public static void ShowAdmobBanner()
@@ -128,16 +137,20 @@ public class AdManager
 	#region ChartBoost
 	public static void cacheChartBoost()
 	{
+		Chartboost.cacheInterstitial("Default");
 	}
 
 	public static void showChartBoost()
 	{
+		if (!PreferenceManager.AdsRemoved)
+			Chartboost.showInterstitial("Default");
 	}
 	#endregion
 	#region Others
 	public static void loadBanner(){
 		if (!PreferenceManager.AdsRemoved) {
 			try {
+				RequestAdmobBanner ();
 			} catch {
 			}
 		}
@@ -145,6 +158,7 @@ public class AdManager
 	public static void showAdmob(){
 		if (!PreferenceManager.AdsRemoved) {
 			try {
+				ShowAdmobBanner ();
 			} catch {
 			}
 		}
@@ -152,6 +166,7 @@ public class AdManager
 
 	public static void hideAdmob(){
 		try {
+			HideAdmobBanner ();
 			Debug.Log ("Banner is now Hide");
 		} catch {
 		}

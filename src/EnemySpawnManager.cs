@@ -117,6 +117,11 @@ public class EnemySpawnManager : MonoBehaviour
 
 	void createPools ()
 	{
+		simpleSoldierPrefab.CreatePool ();
+		commandoPrefab.CreatePool ();
+		humVPrefab.CreatePool ();
+		tankPrefab.CreatePool ();
+		helicopterPrefab.CreatePool ();
 	}
 
 

@@ -327,10 +327,15 @@ public class MainMenu : MonoBehaviour
     string messageToShowOnConnectionScreen = "Connecting";
     public void ShowConnectingScreen(string mesage)
     {
+        messageToShowOnConnectionScreen = mesage;
+        isOnConnectingScreen = true;
+        ConnectingScreen.MoveToPostion(0, false, 0f);
     }
 
     public void HideConnectingScreen()
     {
+        isOnConnectingScreen = false;
+        ConnectingScreen.MoveToPostion(1, false, 0f);
     }
 
    
@@ -799,11 +804,8 @@ public class MainMenu : MonoBehaviour
         {
             // if other then special level track level of GA
             GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Level" + Constants.Selected_Level);
-            SwitchScreenScript.Target = "DragonScene" + Constants.Selected_Level;
+            SwitchScreenScript.Target = "MLevel" + (Constants.Selected_Level - 1);
         }
-        // This assignment always runs last, so the target is always "MLevel" followed by
-        // Selected_Level minus 1. For example, -1 gives "MLevel-2".
-        SwitchScreenScript.Target = "MLevel" + (Constants.Selected_Level - 1);
 
         Constants.Bullet_Fired = 0;
 
@@ -1137,8 +1139,7 @@ public class MainMenu : MonoBehaviour
         // and a full bar, nothing happens.
         if (Constants.getPlayerCoins() >= 10 && EnergyManager.EnergyPercentage < 1)
         {
-            // The 2 passed here selects the energy refill; the health path passes 1. The coin
-            // balance is not reduced locally here, unlike the health path.
+            // The 2 passed here selects the energy refill; the health path passes 1.
             ServerCallHandler.BuyRefill(this, 2,
             delegate (ServerConstants.ResponceStatusCodes code, string msg, int itemID)
             {
@@ -1146,8 +1147,7 @@ public class MainMenu : MonoBehaviour
                 {
                     case ServerConstants.ResponceStatusCodes.Success:
                         EnergyManager.FillEnergy();
-
-
+                        Constants.decrementPlayerCoins(10);
                         reloadCash();
                         OnEnergyRefillCanceled();
                         Methods.playSound(energyRefillSound);

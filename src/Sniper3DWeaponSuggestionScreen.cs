@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Sniper3DWeaponSuggestionScreen : MonoBehaviour
+{
+    public void Show()
+    {
+        gameObject.SetActive(true);
+    }
+}
