@@ -55,10 +55,13 @@ public static class MoPubManager
 
 public static class MoPubAndroid
 {
-    public static string shownAdUnit;
+    public static string requestedAdUnit, shownAdUnit;
 
-    public static void requestInterstitialAd(string adUnitId, string keywords) =>
+    public static void requestInterstitialAd(string adUnitId, string keywords)
+    {
+        requestedAdUnit = adUnitId;
         MoPubManager.INTERSTITIAL_AD_STATE = MoPubManager.INTERSTITIAL_STATES.LOADED;
+    }
 
     public static void showInterstitialAd(string adUnitId)
     {
