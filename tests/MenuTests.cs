@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+using GameAnalyticsSDK;
 using UnityEngine;
 using Xunit;
 
@@ -290,5 +293,41 @@ public class MenuTests : GameTest
         Assert.Equal("21", menu.coinCurrency.text);
         Assert.False(Shown(menu.LevelUp));
         Assert.Equal(asks, Shown(menu.RateUs));
+    }
+
+    [Fact]
+    public void FlowStringsGrowOnlyWhenTheyHoldTheMark()
+    {
+        string flow = "MainMenu";
+        Constants.AppendIfContainsAndLog(ref flow, ":Play", "Tutorial");
+        Assert.Equal("MainMenu", flow);
+        Constants.AppendIfContainsAndLog(ref flow, ":Play", "Menu");
+        Assert.Equal("MainMenu:Play", flow);
+        Assert.Equal("MainMenu:Play", GameAnalytics.designEvents.Last());
+    }
+
+    [Fact]
+    public void LevelAndItsBarFollowTheXP()
+    {
+        int xpInLevel = 0, xpForLevel = 0;
+        ServerPreference.AddXP(19);
+        Assert.Equal(1, PreferenceManager.getXP_LEVEL(ref xpInLevel, ref xpForLevel));
+        Assert.Equal((19, 20), (xpInLevel, xpForLevel));
+        ServerPreference.AddXP(1000);
+        Assert.Equal(10, PreferenceManager.getXP_LEVEL(ref xpInLevel, ref xpForLevel));
+        Assert.Equal((1, 1), (xpInLevel, xpForLevel));
+    }
+
+    [Fact]
+    public void EnergyComesBackOnePointAnIntervalUntilFull()
+    {
+        for (int i = 0; i < 3; i++)
+            EnergyManager.UseEnergy();
+        PlayerPrefs.SetString("EnergyTime", DateTime.UtcNow.AddSeconds(-2.5 * EnergyManager.SecondsPerEnergy).Ticks.ToString());
+        Assert.Equal(4, EnergyManager.EnergyValue);
+        Assert.InRange(EnergyManager.TimeTillNextEnergy, 290, 310);
+        PlayerPrefs.SetString("EnergyTime", DateTime.UtcNow.AddHours(-5).Ticks.ToString());
+        Assert.Equal(5, EnergyManager.EnergyValue);
+        Assert.True(EnergyManager.HasEnoughEnergyToPlay());
     }
 }

@@ -71,9 +71,11 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void FacebookLikeAndMoreGamesReachTheirPlaces()
+    public void FacebookLikeMoreGamesAndAchievementsReachTheirPlaces()
     {
         Menu();
+        Tap("MainMenu", "OnLoginPressed");
+        PlayServicesManager.UnlockAchievement("first_kill");
         TextWriter console = Console.Out;
         var output = new StringWriter();
         Console.SetOut(output);
@@ -81,6 +83,7 @@ public class ServiceTests : GameTest
         {
             Tap("MainMenu", "OnFBLikePressed");
             Tap("MainMenu", "OnMoreGamePressed");
+            Tap("MainMenu", "OnAchievementsPressed");
         }
         finally
         {
@@ -88,6 +91,7 @@ public class ServiceTests : GameTest
         }
         Assert.Contains("Opening https://www.facebook.com/examplestudio", output.ToString());
         Assert.Equal("more_games", Upsight.requested.Last());
+        Assert.Contains("Achievements: first_kill 100%", output.ToString());
     }
 
     [Theory]
