@@ -97,39 +97,36 @@ public static class Scenes
         return prefab;
     }
 
-    static LevelPositionData StandAndDeliverPoints(int layout)
+    // Spawn point parents for one layout of the level; fill adds the points under each parent.
+    static LevelPositionData SpawnPoints(string mission, int layout, Action<Transform> fill)
     {
         var data = new LevelPositionData
         {
-            SoldierSpawnPointParent = Node("SADSoldierPoints" + layout),
-            TankSpawnPointParent = Node("SADTankPoints" + layout),
-            CopterSpawnPointParent = Node("SADCopterPoints" + layout, null, 0, 30)
+            SoldierSpawnPointParent = Node(mission + "SoldierPoints" + layout),
+            TankSpawnPointParent = Node(mission + "TankPoints" + layout),
+            CopterSpawnPointParent = Node(mission + "CopterPoints" + layout, null, 0, 30)
         };
         foreach (GameObject parent in new[] { data.SoldierSpawnPointParent, data.TankSpawnPointParent, data.CopterSpawnPointParent })
-            for (int i = 0; i < 3; i++)
-                Node("Point" + i, parent.transform, i * 10 - 10, 0, 50 + layout * 20);
+            fill(parent.transform);
         return data;
     }
 
-    static LevelPositionData PointAtoBPoints(int layout)
+    static LevelPositionData StandAndDeliverPoints(int layout) => SpawnPoints("SAD", layout, parent =>
     {
-        var data = new LevelPositionData
+        for (int i = 0; i < 3; i++)
+            Node("Point" + i, parent, i * 10 - 10, 0, 50 + layout * 20);
+    });
+
+    // Point-A-to-B pairs start "s" + i with exit "e" + i.
+    static LevelPositionData PointAtoBPoints(int layout) => SpawnPoints("PAB", layout, parent =>
+    {
+        Transform start = Node("Start", parent).transform, exit = Node("Exit", parent).transform;
+        for (int i = 0; i < 2; i++)
         {
-            SoldierSpawnPointParent = Node("PABSoldierPoints" + layout),
-            TankSpawnPointParent = Node("PABTankPoints" + layout),
-            CopterSpawnPointParent = Node("PABCopterPoints" + layout, null, 0, 30)
-        };
-        foreach (GameObject parent in new[] { data.SoldierSpawnPointParent, data.TankSpawnPointParent, data.CopterSpawnPointParent })
-        {
-            Transform start = Node("Start", parent.transform).transform, exit = Node("Exit", parent.transform).transform;
-            for (int i = 0; i < 2; i++)
-            {
-                Node("s" + i, start, i * 10 - 5, 0, 60 + layout * 20);
-                Node("e" + i, exit, i * 10 - 5, 0, 30 + layout * 20);
-            }
+            Node("s" + i, start, i * 10 - 5, 0, 60 + layout * 20);
+            Node("e" + i, exit, i * 10 - 5, 0, 30 + layout * 20);
         }
-        return data;
-    }
+    });
 
     // A mission scene for LMC.currentLevelData.
     static void BuildMission()

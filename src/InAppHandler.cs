@@ -34,19 +34,20 @@ public class InAppHandler
 
     public static void Purchase_Cash()
     {
-        if (!Billing.Purchase(CASH_PACK))
-            return;
-        ServerPreference.AddCash(CASH_IN_PACK);
-        if (CashPurchased != null)
-            CashPurchased(CASH_IN_PACK);
+        PurchasePack(CASH_PACK, CASH_IN_PACK, ServerPreference.AddCash);
     }
 
     public static void Purchase_Coins()
     {
-        if (!Billing.Purchase(COIN_PACK))
+        PurchasePack(COIN_PACK, COINS_IN_PACK, ServerPreference.AddGold);
+    }
+
+    static void PurchasePack(string product, int amount, Action<int> credit)
+    {
+        if (!Billing.Purchase(product))
             return;
-        ServerPreference.AddGold(COINS_IN_PACK);
+        credit(amount);
         if (CashPurchased != null)
-            CashPurchased(COINS_IN_PACK);
+            CashPurchased(amount);
     }
 }
