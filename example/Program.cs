@@ -82,7 +82,10 @@ public static class Program
         foreach (string popup in new[] { "errorScreen", "suggestionScreen" })
             if (live.Any(g => g.name == popup))
                 text.Append(popup + " is open\n");
-        foreach (TextMesh label in live.Select(g => g.GetComponent<TextMesh>()).Where(t => t != null && t.text != ""))
+        // A label on a hidden screen is not seen.
+        foreach (TextMesh label in live.Select(g => g.GetComponent<TextMesh>()).Where(t => t != null && t.text != ""
+            && !(t.transform.parent?.GetComponent<AnimateTweenUsingPositionArray>() is AnimateTweenUsingPositionArray screen
+                && screen.transform.localPosition == screen.positions[1])))
             text.Append(label.name + ": " + label.text + "\n");
         foreach (GameObject g in live.Where(g => g.GetComponent<EnemyScript>() != null || g.GetComponent<TrainMovement>() != null
             || g.GetComponent<TweenMovement>() != null || g.GetComponent<civillianPetrolling>() != null

@@ -60,6 +60,11 @@ public static class Scenes
                 parts.SetValue(Part(field.Name + i, type), i);
             field.SetValue(menu, parts);
         }
+        menu.connectingScreenTxt.transform.parent = menu.ConnectingScreen.transform;
+        menu.levelUpScreenVal.transform.parent = menu.LevelUp.transform;
+        menu.levelUpScreenReward.transform.parent = menu.LevelUp.transform;
+        menu.energyTime.transform.parent = menu.Energy.transform;
+        menu.healthTime.transform.parent = menu.Health.transform;
         menu.BG.gameObject.AddComponent<AudioSource>();
         Add<Animation>("EnergyBarGlow", menu.EnergyBar);
         menu.SwapOutBtn.AddComponent<ScaleAnimation>();

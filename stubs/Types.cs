@@ -54,7 +54,7 @@ namespace UnityEngine
         public static int frameCount;
     }
 
-    public enum KeyCode { None, Escape, F1, Space, Return }
+    public enum KeyCode { None, Escape, F1 }
 
     public static class Input
     {
