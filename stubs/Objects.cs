@@ -36,7 +36,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(source.name) { tag = source.tag, active = false };
+            var copy = new GameObject(source.name) { tag = source.tag, active = parent != null && source.active };
             map[source] = copy;
             map[source.transform] = copy.transform;
             copy.transform.parent = parent;
