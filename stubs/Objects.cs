@@ -17,13 +17,16 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object =>
             Engine.Live().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
 
-        public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
+        // The game object itself, or the one a component sits on.
+        static GameObject Owner(Object target) => (target as Component)?.gameObject ?? (GameObject)target;
+
+        public static void DontDestroyOnLoad(Object target) => Owner(target).kept = true;
 
         // Clones the object with its children, components and public field values; references
         // inside the copied tree point at the copies, as Unity's Instantiate does.
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = (original as Component)?.gameObject ?? (GameObject)(Object)original;
+            GameObject source = Owner(original);
             var map = new Dictionary<Object, Object>();
             GameObject copy = CloneTree(source, null, map);
             foreach (var pair in map.ToList())
@@ -71,7 +74,7 @@ namespace UnityEngine
                 }
         }
 
-        public static void Destroy(Object target) => Engine.Destroy((target as Component)?.gameObject ?? (GameObject)target);
+        public static void Destroy(Object target) => Engine.Destroy(Owner(target));
     }
 
     public class GameObject : Object
