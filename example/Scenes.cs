@@ -13,7 +13,7 @@ public static class Scenes
         Engine.Register("LoadingScene", () => Add<SwitchScreenScript>("SwitchScreen"));
         foreach (string mission in new[] { "Level0", "DragonScene1", "DragonSceneContracts" })
             Engine.Register(mission, BuildMission);
-        for (int i = -1; i < 5; i++)
+        for (int i = -1; i < 4; i++)
             Engine.Register("MLevel" + i, BuildMission);
     }
 
@@ -164,6 +164,8 @@ public static class Scenes
         plane.SelectedDirection = TrainMovement.Direction.Right;
         paraglidingactivation drop = plane.gameObject.AddComponent<paraglidingactivation>();
         drop.waittime = 1;
+        // Unset as in the scene, so the paragliders wait for Begin.
+        drop.isStart = false;
         drop.Soldiers = new ParaGlidingMovement[3];
         for (int i = 0; i < drop.Soldiers.Length; i++)
         {

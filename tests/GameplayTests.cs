@@ -82,7 +82,7 @@ public class GameplayTests : GameTest
             level = 5, missionType = LevelData.MissionType.PointAtoB, levelTime = 1, PABEscapeCount = 3, xp = 5,
             enemies = new[] { new EnemyData { type = 0, count = 20, health = 1, speed = 0.01f } }
         };
-        Engine.LoadScene("MLevel4");
+        Engine.LoadScene("MLevel3");
         Tap("HUD", "OnBeginPressed");
         Wait(2);
         EnemyScript[] first = Enemies();
@@ -98,6 +98,20 @@ public class GameplayTests : GameTest
         Wait(2.5f);
         Assert.Equal("MainMenu", Application.loadedLevelName);
         Assert.Equal(5, ServerPreference.GetXP());
+    }
+
+    [Fact]
+    public void EveryMissionOfTheSerialHuntsHasItsLevelDataAndScene()
+    {
+        for (int episode = 1; episode <= 4; episode++)
+            for (int level = 0; level <= 4; level++)
+            {
+                LMC.currentLevelData = LevelDataLoader.Instance.getLevelData(episode, level);
+                Assert.NotNull(LMC.currentLevelData);
+                Engine.LoadScene("MLevel" + (level - 1));
+                Assert.Equal("MLevel" + (level - 1), Application.loadedLevelName);
+                Engine.Step(1f / 30);
+            }
     }
 
     [Fact]
@@ -144,6 +158,9 @@ public class GameplayTests : GameTest
     {
         Mission(1);
         paraglidingactivation drop = Find<paraglidingactivation>();
+        Wait(0.5f);
+        Assert.All(drop.Soldiers, s => Assert.False(s.enabled));
+        Tap("HUD", "OnBeginPressed");
         Wait(0.5f);
         Assert.Equal(new[] { true, false, false }, drop.Soldiers.Select(s => s.enabled));
         Assert.Null(drop.Soldiers[0].transform.parent);
