@@ -64,12 +64,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             keysUp = keysPressed;
             keysPressed = new HashSet<KeyCode>();
-            foreach (MonoBehaviour m in Scripts().Where(m => !m.started))
-                if (Running(m))
-                {
-                    m.started = true;
-                    Call(m, "Start", null);
-                }
+            StartNew();
             Triggers();
             foreach (MonoBehaviour m in Scripts())
                 if (m.started && Running(m)) Call(m, "Update", null);
@@ -83,6 +78,18 @@ namespace UnityEngine
                 pendingLevel = null;
                 LoadScene(level);
             }
+            // What this frame made starts before anything can reach it, as before the next frame's Updates.
+            StartNew();
+        }
+
+        static void StartNew()
+        {
+            foreach (MonoBehaviour m in Scripts().Where(m => !m.started))
+                if (Running(m))
+                {
+                    m.started = true;
+                    Call(m, "Start", null);
+                }
         }
 
         // Clears everything but the registered scenes, for a test to begin anew.
