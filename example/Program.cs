@@ -68,14 +68,17 @@ public static class Program
         }
     }
 
-    // The screen as text: the scene, the menu's view, its screens, texts and what moves.
+    // The screen as text: the scene, the menu's view, bars and music, its screens, texts and what moves.
     public static string Show()
     {
         var text = new StringBuilder("Scene " + Application.loadedLevelName + "\n");
         List<GameObject> live = Engine.Objects.ToList();
         MainMenu menu = Object.FindObjectOfType<MainMenu>();
         if (menu != null)
-            text.Append("View " + menu.currentView + "\n");
+            text.Append("View " + menu.currentView + "\n"
+                + "XP bar " + menu.levelBar.localScale.x.ToString("0.00") + "\n"
+                + "Energy bar " + menu.EnergyBar.localScale.x.ToString("0.00") + "\n"
+                + "Music " + (menu.BG.GetComponent<AudioSource>().isPlaying ? "plays" : "is off") + "\n");
         var screens = live.Select(g => g.GetComponent<AnimateTweenUsingPositionArray>()).Where(s => s != null).ToList();
         text.Append("Shown: " + string.Join(", ", screens.Where(s => s.transform.localPosition == s.positions[0]).Select(s => s.name)) + "\n");
         text.Append("Moving: " + string.Join(", ", screens.Where(s => !s.positions.Contains(s.transform.localPosition)).Select(s => s.name)) + "\n");
