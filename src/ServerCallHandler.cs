@@ -19,10 +19,7 @@ public class ServerCallHandler
         form.AddField("gun", gunId);
         form.AddField("mode", mode);
         form.AddField("level", level);
-        caller.StartCoroutine(Post("SyncMissionStart", form, delegate (ServerConstants.ResponceStatusCodes code, string msg)
-        {
-            callback(code, msg);
-        }));
+        caller.StartCoroutine(Post("SyncMissionStart", form, callback));
     }
 
     public static void BuyRefill(MonoBehaviour caller, int item, Action<ServerConstants.ResponceStatusCodes, string, int> callback)

@@ -10,7 +10,7 @@ public class Sniper3DLevelManager : MonoBehaviour
     public void LevelSelected(int level)
     {
         Constants.Selected_Level = level;
-        LMC.currentLevelData = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE, level);
+        Methods.loadAndGetLevelData(Constants.CURRENT_EPISODE, level);
     }
 
     public void AvoidLockedLevelShow()
