@@ -69,9 +69,9 @@ public abstract class GameTest
         return Find<MainMenu>();
     }
 
-    protected static void Mission(int level)
+    protected static void Mission(int level, int episode = 1)
     {
-        LMC.currentLevelData = LevelDataLoader.Instance.getLevelData(1, level);
+        LMC.currentLevelData = LevelDataLoader.Instance.getLevelData(episode, level);
         Engine.LoadScene("MLevel" + (level - 1));
         Engine.Step(1f / 30);
     }

@@ -106,11 +106,9 @@ public class GameplayTests : GameTest
         for (int episode = 1; episode <= 4; episode++)
             for (int level = 0; level <= 4; level++)
             {
-                LMC.currentLevelData = LevelDataLoader.Instance.getLevelData(episode, level);
+                Mission(level, episode);
                 Assert.NotNull(LMC.currentLevelData);
-                Engine.LoadScene("MLevel" + (level - 1));
                 Assert.Equal("MLevel" + (level - 1), Application.loadedLevelName);
-                Engine.Step(1f / 30);
             }
     }
 
