@@ -95,6 +95,7 @@ public class EnemySpawnManager : MonoBehaviour
 			LMC.currentLevelData = lvlData;
 		}
 		sadLvlManager = new SADLevelManager (LMC.currentLevelData);
+		levelManagerScript = sadLvlManager;
 		LMC.g_enemyUnitsRemaining = sadLvlManager.getTotalEnemies ();
 		// Spreads the level time evenly across all enemies, e.g. a levelTime of 60 with 20 enemies
 		// spawns one every 3 seconds. A float divided by an int total of 0 gives infinity, not an

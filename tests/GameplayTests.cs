@@ -48,6 +48,14 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
+    public void ASquadIdSpawnsOneOfEachTypeTheLevelHas()
+    {
+        Mission(1);
+        Tap("EnemySpawnManager", "spawnEnemy", -1);
+        Assert.Equal(new[] { "Copter", "HUMV", "Soldier" }, Enemies().Select(e => e.name.Replace("(Clone)", "")).OrderBy(n => n));
+    }
+
+    [Fact]
     public void SpawnPointsAreHandedOutRoundRobin()
     {
         Mission(4);
