@@ -253,7 +253,7 @@ public class MainMenu : MonoBehaviour
         InAppHandler.initialize();
 
         reloadCash();
-        AdManager.ShowPHContent("main_menu");
+        AdManager.ShowPHContent(AdManager.PH_MAINMENU);
         AdManager.HideAdmobBanner();
 
         if (PreferenceManager.HasLogIn)
@@ -458,7 +458,7 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     public void OnStoreButtonPressed()
     {
-        AdManager.ShowPHContent("store_open");
+        AdManager.ShowPHContent(AdManager.PH_STOREOPEN);
         ItemSelected();
         Constants.StoreFromMenu = true;
         SwapOutBtn.GetComponent<ScaleAnimation>().enabled = false;
@@ -586,7 +586,7 @@ public class MainMenu : MonoBehaviour
 
     void OnMoreGamePressed()
     {
-        AdManager.ShowPHContent("more_games");
+        AdManager.ShowPHContent(AdManager.PH_MOREGAMES);
 
     }
 
@@ -839,7 +839,7 @@ public class MainMenu : MonoBehaviour
     {
         isIAPView = true;
         IAPScreen.MoveToPostion(0, false, 0f);
-        AdManager.ShowPHContent("iap_open");
+        AdManager.ShowPHContent(AdManager.PH_INAPPOPEN);
         Constants.EventFlowString = string.Empty;
     }
 

@@ -90,7 +90,7 @@ public class ServiceTests : GameTest
             Console.SetOut(console);
         }
         Assert.Contains("Opening https://www.facebook.com/examplestudio", output.ToString());
-        Assert.Equal("more_games", Upsight.requested.Last());
+        Assert.Equal(AdManager.PH_MOREGAMES, Upsight.requested.Last());
         Assert.Contains("Achievements: first_kill 100%", output.ToString());
     }
 
