@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Xml.Serialization;	
 
 /// <summary>
 /// Drives the main menu screens. Each screen is an AnimateTweenUsingPositionArray moved between two
@@ -125,8 +124,7 @@ public class MainMenu : MonoBehaviour
     {
         // An XP value of 11 forces the next Play press on the mission screen to open the gun shop
         // instead of starting a mission. The StoreCategory back path sets the same flag.
-        int i = ServerPreference.GetXP();
-        if (i == 11)
+        if (ServerPreference.GetXP() == 11)
             Constants.GotoGunshop = true;
 
         // Moves the energy bar to the current energy level at startup, using the same animation
@@ -235,19 +233,19 @@ public class MainMenu : MonoBehaviour
 
         //Set player Level.
 
-        int currentXP = 1;
-        int currentLevel = 1;
-        // Returns the level shown on screen and fills currentXP and currentLevel with the progress
+        int xpInLevel = 1;
+        int xpForLevel = 1;
+        // Returns the level shown on screen and fills xpInLevel and xpForLevel with the progress
         // numerator and denominator. For example, 30 and 120 give a bar scaled to 0.25.
-        int nextLevelCap = PreferenceManager.getXP_LEVEL(ref currentXP, ref currentLevel);
-        levelNumber.text = nextLevelCap.ToString();
+        int playerLevel = PreferenceManager.getXP_LEVEL(ref xpInLevel, ref xpForLevel);
+        levelNumber.text = playerLevel.ToString();
         // The cast to float prevents integer division, which would otherwise always give 0 or 1.
-        LeanTween.scaleX(levelBar.gameObject, (float)currentXP / currentLevel, 1f);
+        LeanTween.scaleX(levelBar.gameObject, (float)xpInLevel / xpForLevel, 1f);
 
         if (Constants.ShouldShowLevelUp)
         {
             Constants.ShouldShowLevelUp = false;
-            ShowLevelUpScreen(nextLevelCap);
+            ShowLevelUpScreen(playerLevel);
         }
 
         InAppHandler.initialize();
@@ -613,9 +611,7 @@ public class MainMenu : MonoBehaviour
                 Constants.LogGAEvent(Constants.EventTutorialString);
 
                 SwitchScreenScript.Target = "Level0";
-                LevelData lvl = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE
-                    , 0);
-                LMC.currentLevelData = lvl;
+                LMC.currentLevelData = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE, 0);
 
                 FindObjectOfType<Sniper3DLevelManager>().LevelSelected(0);
                 Application.LoadLevel("LoadingScene");
