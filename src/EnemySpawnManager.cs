@@ -79,8 +79,6 @@ public class EnemySpawnManager : MonoBehaviour
 	/// </summary>
 	void enemyKilled ()
 	{
-		int killed = getLevelManager ().getTotalEnemies () - LMC.g_enemyUnitsRemaining;
-		
 		if (!LMC.gameplayOver && LMC.g_enemyUnitsRemaining <= 0) {
 			Invoke ("showLevelComplete", levelCompleteOrBossShowDelay);
 			LMC.gameplayOver = true;
@@ -220,34 +218,34 @@ public class EnemySpawnManager : MonoBehaviour
 			break;
 						
 		case 1://Commando
-			EnemyCommandoScript commandoctScript = commandoPrefab.Spawn ( getSoldierStartFixedSpawnPoint ());
-			commandoctScript.onRocketSpawnSAD (sadLvlManager.getEnemyData (1));
+			EnemyCommandoScript commandoScript = commandoPrefab.Spawn ( getSoldierStartFixedSpawnPoint ());
+			commandoScript.onRocketSpawnSAD (sadLvlManager.getEnemyData (1));
 			break;
 						
 		case 2://HUMV
-			EnemyHUMVScript hctScript = humVPrefab.Spawn ( getTankStartFixedSpawnPoint ());
-			hctScript.onHUMVSpawnSAD (sadLvlManager.getEnemyData (2));
+			EnemyHUMVScript humvScript = humVPrefab.Spawn ( getTankStartFixedSpawnPoint ());
+			humvScript.onHUMVSpawnSAD (sadLvlManager.getEnemyData (2));
 			break;
 						
 		case 4://Tank
-			EnemyTankScript tctScript = tankPrefab.Spawn ( getTankStartFixedSpawnPoint ());
-			tctScript.onTankSpawnSAD (sadLvlManager.getEnemyData (4));
+			EnemyTankScript tankScript = tankPrefab.Spawn ( getTankStartFixedSpawnPoint ());
+			tankScript.onTankSpawnSAD (sadLvlManager.getEnemyData (4));
 			break;
 						
 		case 3://CopterSimple
-			EnemyCopterScript cctScript =helicopterPrefab.Spawn ( getCopterStartFixedSpawnPoint ());
-			cctScript.onCopterSpawnSAD (sadLvlManager.getEnemyData (3));
+			EnemyCopterScript copterScript = helicopterPrefab.Spawn ( getCopterStartFixedSpawnPoint ());
+			copterScript.onCopterSpawnSAD (sadLvlManager.getEnemyData (3));
 			break;
 
 		// A squad id of -1 spawns each squad member in turn, stopping once Constants.totalSpawn is
 		// above the level total.
 		case -1:
-			int[] getEnemySquadArray = levelManagerScript.getEnemySquad ();
+			int[] enemySquad = levelManagerScript.getEnemySquad ();
 							
-			for (int i = 0; i<getEnemySquadArray.Length; i++) {
+			for (int i = 0; i<enemySquad.Length; i++) {
 				if (Constants.totalSpawn > levelManagerScript.getCurrentLevelTotalEnemies ())
 					return;
-				spawnEnemy (getEnemySquadArray [i]);
+				spawnEnemy (enemySquad [i]);
 			}
 			break;
 		default:
@@ -268,23 +266,23 @@ public class EnemySpawnManager : MonoBehaviour
 			break;
 						
 		case 1://Commando
-			EnemyCommandoScript commandoctScript = commandoPrefab.Spawn (getSoldierStartFixedSpawnPoint ());
-			commandoctScript.onRocketSpawnPAB (sadLvlManager.getEnemyData (1), getSoldierExitFixedSpawnPoint ());
+			EnemyCommandoScript commandoScript = commandoPrefab.Spawn (getSoldierStartFixedSpawnPoint ());
+			commandoScript.onRocketSpawnPAB (sadLvlManager.getEnemyData (1), getSoldierExitFixedSpawnPoint ());
 			break;
 						
 		case 2://HUMV
-			EnemyHUMVScript hctScript = humVPrefab.Spawn (getTankStartFixedSpawnPoint ());
-			hctScript.onHUMVSpawnPAB (sadLvlManager.getEnemyData (2), getTankExitFixedSpawnPoint ());
+			EnemyHUMVScript humvScript = humVPrefab.Spawn (getTankStartFixedSpawnPoint ());
+			humvScript.onHUMVSpawnPAB (sadLvlManager.getEnemyData (2), getTankExitFixedSpawnPoint ());
 			break;
 						
 		case 4://Tank
-			EnemyTankScript tctScript = tankPrefab.Spawn (getTankStartFixedSpawnPoint ());
-			tctScript.onTankSpawnPAB (sadLvlManager.getEnemyData (4), getTankExitFixedSpawnPoint ());
+			EnemyTankScript tankScript = tankPrefab.Spawn (getTankStartFixedSpawnPoint ());
+			tankScript.onTankSpawnPAB (sadLvlManager.getEnemyData (4), getTankExitFixedSpawnPoint ());
 			break;
 						
 		case 3://CopterSimple
-			EnemyCopterScript cctScript = helicopterPrefab.Spawn (getCopterStartFixedSpawnPoint ());
-			cctScript.onCopterSpawnPAB (sadLvlManager.getEnemyData (3), getCopterExitFixedSpawnPoint ());
+			EnemyCopterScript copterScript = helicopterPrefab.Spawn (getCopterStartFixedSpawnPoint ());
+			copterScript.onCopterSpawnPAB (sadLvlManager.getEnemyData (3), getCopterExitFixedSpawnPoint ());
 			break;
 
 		case -1:
