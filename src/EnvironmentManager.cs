@@ -11,19 +11,18 @@ public class EnvironmentManager : MonoBehaviour {
 	}
 
 	void OnLevelWasLoaded(int level){
-		GameObject tempGm;
-		tempGm = GameObject.FindGameObjectWithTag("EnvironmentPositionLocator");
-		if(tempGm == null){
+		GameObject locator = GameObject.FindGameObjectWithTag("EnvironmentPositionLocator");
+		if(locator == null){
 			// A scene without a locator moves the environment far below the play area instead of
 			// hiding it.
 			transform.position = new Vector3(0,-1000,0);
 			return;
 		}
 
-		transform.position = tempGm.transform.position;
+		transform.position = locator.transform.position;
 
 		//change color of the skylight whenever level gets loaded
-		Sniper3DDayNightCycle sniperDayNightCycle = tempGm.GetComponent<Sniper3DDayNightCycle>();
+		Sniper3DDayNightCycle sniperDayNightCycle = locator.GetComponent<Sniper3DDayNightCycle>();
 
 		if(sniperDayNightCycle != null){
 			// Needs a child named "DirectionalLightForIllumination", or this line throws.

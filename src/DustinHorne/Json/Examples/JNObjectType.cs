@@ -1,5 +1,3 @@
-using DustinHorne.Json.Examples;
-
 namespace DustinHorne.Json.Examples
 {
     /// <summary>
