@@ -202,7 +202,7 @@ public class MenuTests : GameTest
         Tap("MainMenu", "OnPlayButtonPressed");
         Assert.Equal(MainMenu.View.STOREMAIN, menu.currentView);
         Assert.False(Constants.GotoGunshop);
-        Assert.Equal(5, EnergyManager.EnergyValue);
+        Assert.Equal(EnergyManager.MaxEnergy, EnergyManager.EnergyValue);
     }
 
     [Fact]
@@ -220,7 +220,7 @@ public class MenuTests : GameTest
         ServerConstants.URL = url;
         Assert.True(menu.errorScreen.gameObject.activeSelf);
         Assert.StartsWith("Could not reach the server", menu.errorScreen.messageText.text);
-        Assert.Equal(5, EnergyManager.EnergyValue);
+        Assert.Equal(EnergyManager.MaxEnergy, EnergyManager.EnergyValue);
 
         Tap("errorScreen", "OnRetryPressed");
         Wait(3.5f);
@@ -237,14 +237,14 @@ public class MenuTests : GameTest
         Tap("MainMenu", "OnHealthPressed");
         Tap("MainMenu", "OnHealthRefillPressed");
         Wait(1);
-        Assert.Equal(100, HealthManager.HealthValue);
+        Assert.Equal(HealthManager.MaxHealth, HealthManager.HealthValue);
         Assert.Equal("10", menu.coinCurrency.text);
         Assert.False(Shown(menu.Health));
 
         Tap("MainMenu", "OnEnergyPressed");
         Tap("MainMenu", "OnEnergyRefillPressed");
         Wait(1);
-        Assert.Equal(5, EnergyManager.EnergyValue);
+        Assert.Equal(EnergyManager.MaxEnergy, EnergyManager.EnergyValue);
         Assert.Equal("0", menu.coinCurrency.text);
         Assert.False(Shown(menu.Energy));
     }
@@ -327,7 +327,7 @@ public class MenuTests : GameTest
         Assert.Equal(4, EnergyManager.EnergyValue);
         Assert.InRange(EnergyManager.TimeTillNextEnergy, 290, 310);
         PlayerPrefs.SetString("EnergyTime", DateTime.UtcNow.AddHours(-5).Ticks.ToString());
-        Assert.Equal(5, EnergyManager.EnergyValue);
+        Assert.Equal(EnergyManager.MaxEnergy, EnergyManager.EnergyValue);
         Assert.True(EnergyManager.HasEnoughEnergyToPlay());
     }
 }
